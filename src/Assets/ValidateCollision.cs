@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ValidateCollision : MonoBehaviour
+{
+	public bool IsCollided;
+    
+	void Start ()
+	{
+		IsCollided = false;
+	}
+
+
+	void Update ()
+	{
+		
+    }
+}
