@@ -11,6 +11,8 @@ public class SmoothFollowCSharp : MonoBehaviour
 	public float rotationDamping = 3.0f;
 	
 	void Start () { }
+
+	void DisableSelf () { enabled = false; }
 	
 	void LateUpdate () 
 	{
