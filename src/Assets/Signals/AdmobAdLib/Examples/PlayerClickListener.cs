@@ -163,9 +163,6 @@ void Update()
 		}
 	}
 
-	float iii = 0;
-	iii = Input.acceleration.x;
-
 	if (HorsePrefab_transform.eulerAngles.y > 350)
 	{
 		if (HorsePrefab_transform.eulerAngles.y < 352)
@@ -185,7 +182,7 @@ void Update()
 	if (!PauseObject.activeInHierarchy)
 	{
 
-			HorsePrefab_transform.eulerAngles = new Vector3(HorsePrefab_transform.rotation.x, -iii * 22, HorsePrefab_transform.rotation.y);
+			HorsePrefab_transform.eulerAngles = new Vector3(HorsePrefab_transform.rotation.x, -Input.acceleration.x * 22, HorsePrefab_transform.rotation.y);
 			horsePrefab_controller.Move(HorsePrefab_transform.TransformDirection(Vector3.forward) * speed * Time.deltaTime*boostfactor);
 		}
 //player movement boundary
@@ -347,16 +344,10 @@ void DisableColliders()
 string ToHoursMinutesSeconds(float seconds)
 {
 	float fractionalSeconds = seconds % 60;
-	float fractionalMilliSec = fractionalSeconds*1000;
-	fractionalMilliSec %= 100f;
-	int intSeconds = (int)seconds%60;
 	int Minutes = (int)seconds/60;
-	int Hours = Minutes/60;
-	string colon=" ";
-	colon = ":";
 	
 	
-	return string.Format("{0}", ToDualDigit(Minutes)+colon+ToDualDigit((int)fractionalSeconds));
+	return ToDualDigit(Minutes)+":"+ToDualDigit((int)fractionalSeconds);
 }
 string ToDualDigit(int value)
 {
@@ -373,7 +364,7 @@ string ToDualDigit(int value)
 public int CalculateCash()
 {
 	int cash;
-	cash = (int)((float)StaticVariables.mScore*0.1f);
+	cash = (int)(StaticVariables.mScore*0.1f);
 	
 	print("User got cash :     "+cash+"    mScore:   "+StaticVariables.mScore);
 	return cash;
