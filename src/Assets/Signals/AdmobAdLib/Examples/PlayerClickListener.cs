@@ -406,12 +406,12 @@ public void OnCollisionEnter(Collision other)
 		yield return null;
 	}
 
-	IEnumerator ResetPosition(GameObject x, Vector3 position, Vector3 rotation)
+	IEnumerator ResetPosition(GameObject hurdle, Vector3 position, Vector3 rotation)
 	{
 		yield return new WaitForSeconds(3f);
 
-		x.transform.localPosition = position;
-		x.transform.localEulerAngles = rotation;
+		hurdle.transform.localPosition = position;
+		hurdle.transform.localEulerAngles = rotation;
 		yield return null;
 	}
 	void setRenderer(bool on_off)
