@@ -58,10 +58,8 @@ public class Utils
 	{
 		
 		float scaleX = obj.localScale.x;
-		float scaleY = obj.localScale.y;
 		
 		float scaleXPadding = ((scaleX * 640) /960)* Screen.width / Screen.height;
-		float scaleYPadding = ((scaleY * 960) /640)* Screen.width / Screen.height;
 		obj.localScale = new Vector3(scaleXPadding, obj.localScale.y, obj.localScale.z);
 		
 		float positionXPadding = ((obj.localPosition.x * 640) /960)* Screen.width / Screen.height;
